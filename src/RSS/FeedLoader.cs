@@ -38,7 +38,10 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
         /// </summary>
         public XDocument GetDocument ()
         {
-            return XDocument.Load(mXMLReader);
+            using (mXMLReader)
+            {
+                return XDocument.Load(mXMLReader);
+            }
         }
 
         #endregion //Public Interface

@@ -84,8 +84,8 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
                 Section = (Section)Enum.Parse (typeof ( Section ), element.Value);
             }
 
-            // Deferred: items are re-created on every enumeration.
-            Items = ( from item in node.Elements ( "item" ) select new RSSItem ( item ) );
+            // Parsed now, so an item that doesn't parse fails the channel while its feed is loaded.
+            Items = ( from item in node.Elements ( "item" ) select new RSSItem ( item ) ).ToList ();
 
 
         }

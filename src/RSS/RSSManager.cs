@@ -125,8 +125,10 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
                 try
                 {
                     document = loader.GetDocument();
+                    // Parsed here, so a feed whose channels don't parse falls through to the next source.
+                    Channels = (from channel in document.Root.Elements("channel") select new RSSChannel(channel)).ToList();
                 }
-                catch (Exception) { }
+                catch (Exception) { document = null; }
 
                 if (document != null)
                 {
@@ -135,12 +137,7 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
 
             }
 
-            if (document != null)
-            {
-                // Deferred query: RSSChannel objects are rebuilt on each enumeration of Channels.
-                Channels = (from channel in document.Root.Elements("channel") select new RSSChannel(channel));
-            }
-            else
+            if (document == null)
             {
                 Channels = new System.Collections.Generic.List<RSSChannel>();
             }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
+using System.Runtime.Serialization;
 using System.Xml.Linq;
 using GarriTor.XTensions.WelcomeScreen.ActionItems;
 using GarriTor.XTensions.WelcomeScreen.Controllers;
@@ -121,6 +122,19 @@ namespace GarriTor.XTensions.WelcomeScreen.Tests
                 RSSChannel channel = channels.Single(c => c.Category == categories[i] && c.Section == sections[i] && c.Language == 0);
                 Assert.NotEmpty(Utils.ConvertToActionItem(channel));
             }
+
+            // A feed whose channel doesn't parse falls through to the next source.
+            string[] feeds = { "<category>NewFeed</category>", "<category>AppFeed</category><item><isMedia>yes</isMedia></item>", "<category>AppFeed</category><title>Good</title>" };
+            List<FeedLoader> queue = new List<FeedLoader>();
+            foreach (string feed in feeds)
+            {
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "<rss><channel><index>SectionA</index>" + feed + "</channel></rss>");
+                queue.Add(new FeedLoader(file));
+            }
+            RSSManager manager = (RSSManager)FormatterServices.GetUninitializedObject(typeof(RSSManager));
+            typeof(RSSManager).GetField("mQueue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, queue);
+            Assert.Equal("Good", manager.GetRSSChannel(Category.AppFeed, Section.SectionA, 5).Single().Title);
         }
 
         [Fact]

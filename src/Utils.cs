@@ -376,7 +376,7 @@ namespace GarriTor.XTensions.WelcomeScreen.Controllers
             string formattedLog = exceptionInfo.ToString();
 
             if (level > 0) { 
-                formattedLog = System.Text.RegularExpressions.Regex.Replace(formattedLog, "^(.)", "\t" + "$1", System.Text.RegularExpressions.RegexOptions.Multiline);
+                formattedLog = System.Text.RegularExpressions.Regex.Replace(formattedLog, "^(.)", "\t$1", System.Text.RegularExpressions.RegexOptions.Multiline);
             }
 
             return formattedLog;

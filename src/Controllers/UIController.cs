@@ -159,7 +159,7 @@ namespace GarriTor.XTensions.WelcomeScreen.Controllers
         private void CheckBoxClicked(Object sender, RoutedEventArgs eventArgs)
         {
             // A null IsChecked counts as not checked, so the window stays shown.
-            mUIPreferences.mShowWindow = ( ( Boolean? ) ( sender as CheckBox ).IsChecked == false );
+            mUIPreferences.mShowWindow = ( ( sender as CheckBox ).IsChecked == false );
             mFacade.SetUIPreferences ( mUIPreferences );
         }
 

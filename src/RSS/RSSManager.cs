@@ -90,7 +90,7 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
             // Keeps only the upper 16 bits, formatted as four uppercase hex digits; e.g.
             // 0x0A010000 gives "0A01". Must be set before Instance is first read, because the
             // constructor reads it once.
-            set { var hi = value >> 16; sBuildVersion = hi.ToString("X4"); }
+            set { sBuildVersion = (value >> 16).ToString("X4"); }
 
         }
 
@@ -139,7 +139,7 @@ namespace GarriTor.XTensions.WelcomeScreen.RSS
 
             if (document == null)
             {
-                Channels = new System.Collections.Generic.List<RSSChannel>();
+                Channels = new List<RSSChannel>();
             }
 
         }

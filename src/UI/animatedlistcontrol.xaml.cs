@@ -89,8 +89,7 @@ namespace GarriTor.XTensions.WelcomeScreen.UI
 
         private void FadeOutCompleted (Object sender, EventArgs eventArgs)
         {
-            Object obj = mInternalListBox.Items.GetItemAt (mCurrentIndex);
-            ActionItem item = obj as ActionItem;
+            ActionItem item = mInternalListBox.Items.GetItemAt (mCurrentIndex) as ActionItem;
             mMasterText.Text = item.Title;
             mFadeInStoryBoard.Begin (this, true);
         }

@@ -195,36 +195,36 @@ namespace GarriTor.XTensions.WelcomeScreen.Controllers
         /// </summary>
         internal static int ConvertXPressLangToRSSLang(int language)
         {
-            LANGUAGE UILanguage = LANGUAGE.US_ENGLISH;
+            LANGUAGE RSSLanguage = LANGUAGE.US_ENGLISH;
             switch (language)
             {
                 case (int)XPressLang.kLangUSEnglish:
-                    UILanguage = LANGUAGE.US_ENGLISH;
+                    RSSLanguage = LANGUAGE.US_ENGLISH;
                     break;
 
                 case (int)XPressLang.kLangBritishEnglish:
-                    UILanguage = LANGUAGE.INTERNATIONAL_ENGLISH;
+                    RSSLanguage = LANGUAGE.INTERNATIONAL_ENGLISH;
                     break;
 
                 case (int)XPressLang.kLangFrench:
-                    UILanguage = LANGUAGE.FRENCH;
+                    RSSLanguage = LANGUAGE.FRENCH;
                     break;
 
                 case (int)XPressLang.kLangSpanish:
-                    UILanguage = LANGUAGE.SPANISH;
+                    RSSLanguage = LANGUAGE.SPANISH;
                     break;
 
                 case (int)XPressLang.kLangGerman:
-                    UILanguage = LANGUAGE.GERMAN;
+                    RSSLanguage = LANGUAGE.GERMAN;
                     break;
 
                 case (int)XPressLang.kLangJapanese:
-                    UILanguage = LANGUAGE.JAPANESE;
+                    RSSLanguage = LANGUAGE.JAPANESE;
                     break;
 
                 // Swiss German has no feed of its own and shares the German one.
                 case (int)XPressLang.kLangSwissGerman:
-                    UILanguage = LANGUAGE.GERMAN;
+                    RSSLanguage = LANGUAGE.GERMAN;
                     break;
 
                 // These languages have no localized feed and receive the international English
@@ -239,14 +239,14 @@ namespace GarriTor.XTensions.WelcomeScreen.Controllers
                 case (int)XPressLang.kLangPOLAND:
                 case (int)XPressLang.kLangRUSSIA:
                 case (int)XPressLang.kLangCzech:
-                    UILanguage = LANGUAGE.INTERNATIONAL_ENGLISH;
+                    RSSLanguage = LANGUAGE.INTERNATIONAL_ENGLISH;
                     break;
 
                 default:
                     break;
             }
 
-            return (int)UILanguage;
+            return (int)RSSLanguage;
         }
 
         /// <summary>

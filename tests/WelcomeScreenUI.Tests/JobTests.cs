@@ -17,7 +17,7 @@ using Xunit;
 namespace GarriTor.XTensions.WelcomeScreen.Tests
 {
     /// <summary>
-    /// One test a job of ../shared/JOBS.md, through the parts that run without WPF.
+    /// One test for each job of the library, through the parts that run without WPF.
     /// </summary>
     public class JobTests
     {

@@ -126,15 +126,19 @@ namespace GarriTor.XTensions.WelcomeScreen.Tests
             // A feed whose channel doesn't parse falls through to the next source.
             string[] feeds = { "<category>NewFeed</category>", "<category>AppFeed</category><item><isMedia>yes</isMedia></item>", "<category>AppFeed</category><title>Good</title>" };
             List<FeedLoader> queue = new List<FeedLoader>();
+            List<string> files = new List<string>();
             foreach (string feed in feeds)
             {
                 string file = Path.GetTempFileName();
                 File.WriteAllText(file, "<rss><channel><index>SectionA</index>" + feed + "</channel></rss>");
                 queue.Add(new FeedLoader(file));
+                files.Add(file);
             }
             RSSManager manager = (RSSManager)FormatterServices.GetUninitializedObject(typeof(RSSManager));
             typeof(RSSManager).GetField("mQueue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, queue);
-            Assert.Equal("Good", manager.GetRSSChannel(Category.AppFeed, Section.SectionA, 5).Single().Title);
+            RSSChannel[] loaded = manager.GetRSSChannel(Category.AppFeed, Section.SectionA, 5);
+            files.ForEach(File.Delete);
+            Assert.Equal("Good", loaded.Single().Title);
         }
 
         [Fact]
